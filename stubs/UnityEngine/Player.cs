@@ -81,7 +81,12 @@ namespace UnityEngine
         {
             if (loading || g.asset || !g.activeInHierarchy) return;
             foreach (MonoBehaviour b in Behaviours(Walk(g)))
-                if (!b.awoken && b.gameObject.activeInHierarchy) { b.awoken = true; b.SendMessage("Awake"); }
+                if (b.gameObject.activeInHierarchy) Awaken(b);
+        }
+
+        static void Awaken(MonoBehaviour b)
+        {
+            if (!b.awoken) { b.awoken = true; b.SendMessage("Awake"); }
         }
 
         public static void Frame()
@@ -93,7 +98,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in behaviours)
                 if (b && b.gameObject.activeInHierarchy)
                 {
-                    if (!b.awoken) { b.awoken = true; b.SendMessage("Awake"); }
+                    Awaken(b);
                     if (!b.started) { b.started = true; b.SendMessage("Start"); }
                 }
             foreach (MonoBehaviour b in behaviours)
