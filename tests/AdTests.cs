@@ -39,14 +39,15 @@ public class AdTests : GameTest
         Start();
         var adapter = new AdAdapterIronSource();
         adapter.Init();
-        bool opened = false;
+        int opened = 0;
         adapter.ShowVideoAd(result => {
-            opened = result;
+            Assert.True(result);
+            opened++;
             Assert.False(User.IsSoundEnabled || User.IsVoiceEnabled);
             Assert.True(PluginManager.videoShow);
             Assert.Null(CGame.Instance.audio_menumusic);
         });
-        Assert.True(opened);
+        Assert.Equal(1, opened);
         Assert.True(User.IsSoundEnabled && User.IsVoiceEnabled);
         Assert.False(PluginManager.videoShow);
         Assert.Contains("Rewarded video ad", log.ToString());
@@ -55,6 +56,27 @@ public class AdTests : GameTest
         int before = log.ToString().Length;
         adapter.ShowVideoAd();
         Assert.Matches("(?s)FMOD stop event:/music/game.*FMOD play event:/music/game", log.ToString().Substring(before));
+        Assert.Equal(1, opened);
+    }
+
+    [Fact]
+    public void RewardedVideoGivesBackTheUsersSettingsAndReportsAFailedShow()
+    {
+        Start();
+        var adapter = new AdAdapterIronSource();
+        adapter.Init();
+        User.IsSoundEnabled = false;
+        adapter.ShowVideoAd();
+        Assert.False(User.IsSoundEnabled);
+        Assert.True(User.IsVoiceEnabled);
+
+        IronSource.Agent.SetNoAds(true);
+        bool? shown = null;
+        adapter.ShowVideoAd(result => shown = result);
+        Assert.False(shown);
+        Assert.False(PluginManager.videoShow);
+        Assert.False(User.IsSoundEnabled);
+        Assert.True(User.IsVoiceEnabled);
     }
 
     [Fact]
@@ -63,6 +85,6 @@ public class AdTests : GameTest
         typeof(ZalderexPlugin).GetField("testobj", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         new AndroidJavaClass("com.zalderex.zalderexplugin.Bridge").SetStatic("IsOldInstall", 1);
         Assert.True(ZalderexPlugin.IsOldInstall());
-        Assert.False(ZalderexPlugin.IsOldInstall());
+        Assert.True(ZalderexPlugin.IsOldInstall());
     }
 }

@@ -8,7 +8,7 @@ using ZalderexMoreGames;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts the game afresh: new PlayerPrefs folder, signed out, ads served, log captured.</summary>
+/// <summary>Each test starts the game afresh: new PlayerPrefs folder, signed out, ads served with no listeners, log captured.</summary>
 public abstract class GameTest : IDisposable
 {
     protected readonly StringWriter log = new StringWriter();
@@ -23,6 +23,7 @@ public abstract class GameTest : IDisposable
         MoreGamesPanelController.Instance.Close();
         MoreGamesPanelController.Instance.showPanelEvent = MoreGamesPanelController.Instance.hidePanelEvent = null;
         IronSource.Agent.SetNoAds(false);
+        foreach (var listeners in typeof(IronSourceEvents).GetFields()) listeners.SetValue(null, null);
     }
 
     public void Dispose() { Console.SetOut(stdout); }

@@ -7,16 +7,16 @@ public class ZalderexPlugin
 {
     private static AndroidJavaObject playerActivityContext;
     private static AndroidJavaObject testobj = null;
+    private static int retval = 0;
 
 
     /// <summary>
     /// Only the first call queries the plugin; once testobj is set, later calls skip the block and
-    /// return false.
+    /// return the answer it gave.
     /// </summary>
     public static bool IsOldInstall()
     {
         AndroidJavaClass cls;
-        int retval = 0;
         // The plugin is a singleton so we just need to call it once.
         if (testobj == null)
         {

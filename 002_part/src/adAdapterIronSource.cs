@@ -14,6 +14,8 @@ public class AdAdapterIronSource : IADAdapter
 
 	Action<bool> showRewardVideoResult;
 
+	bool soundWasEnabled, voiceWasEnabled;
+
 	public AdAdapterIronSource()
 	{
 	}
@@ -54,7 +56,7 @@ public class AdAdapterIronSource : IADAdapter
 	{
 		if (focusStatus)
 		{
-			IronSource.Agent.onApplicationPause(focusStatus);
+			IronSource.Agent.onApplicationPause(!focusStatus);
 		}
 	}
 
@@ -117,8 +119,9 @@ public class AdAdapterIronSource : IADAdapter
 			Logger.Log("IronSource interstitial not loaded");
 			RequestInterstitial();
 		}
+		bool ready = IronSource.Agent.isInterstitialReady();
 		IronSource.Agent.showInterstitial();
-		return true;
+		return ready;
 	}
 
 	public override bool ShowFullscreenAd(string param)
@@ -133,11 +136,13 @@ public class AdAdapterIronSource : IADAdapter
 
 	/// <summary>
 	/// Sound and voice are switched off and saved before the video is requested.
-	/// RewardedVideoAdClosedEvent and RewardedVideoAdRewardedEvent switch them back on.
+	/// RewardedVideoAdClosedEvent and RewardedVideoAdRewardedEvent give them back their earlier values.
 	/// </summary>
 	public override void ShowVideoAd(Action<bool> result = null)
 	{
 
+		soundWasEnabled = User.IsSoundEnabled;
+		voiceWasEnabled = User.IsVoiceEnabled;
 		User.IsSoundEnabled = false;
 		User.IsVoiceEnabled = false;
 		User.Save();
@@ -146,10 +151,8 @@ public class AdAdapterIronSource : IADAdapter
 		PluginManager.videoShow = true;
 
 
-		// A null result keeps the callback from an earlier call, and that callback fires again
-		// when the next video opens.
-		if (result != null)
-			showRewardVideoResult = result;
+		// A null result clears the callback from an earlier call, so that it fires for its own video only.
+		showRewardVideoResult = result;
 
 
 		if(CGame.gameManager != null) CGame.gameManager.RefreshMusic();
@@ -243,6 +246,10 @@ public class AdAdapterIronSource : IADAdapter
 	{
 		Logger.Log("IronSourceEvent: Init rewarded video error " + error);
 		RewardInit = false;
+		// The show failed: undo what ShowVideoAd did and tell its caller.
+		RewardedVideoAdClosedEvent();
+		if (showRewardVideoResult != null)
+			showRewardVideoResult.Invoke(false);
 	}
 
 	/// <summary>
@@ -256,15 +263,15 @@ public class AdAdapterIronSource : IADAdapter
 	}
 
 	/// <summary>
-	/// Sound and voice come back on when the video closes, whether or not a reward was earned.
+	/// Sound and voice get back their earlier values when the video closes, whether or not a reward was earned.
 	/// </summary>
 	void RewardedVideoAdClosedEvent()
 	{
 		PluginManager.videoShow = false;
 
 
-		User.IsSoundEnabled = true;
-		User.IsVoiceEnabled = true;
+		User.IsSoundEnabled = soundWasEnabled;
+		User.IsVoiceEnabled = voiceWasEnabled;
 		User.Save();
 
 		if(CGame.gameManager != null) CGame.gameManager.RefreshMusic();
@@ -291,8 +298,8 @@ public class AdAdapterIronSource : IADAdapter
 	{
 		Logger.Log("IronSourceEvent: Rewarded video ad");
 		PluginManager.videoShow = false;
-		User.IsSoundEnabled = true;
-		User.IsVoiceEnabled = true;
+		User.IsSoundEnabled = soundWasEnabled;
+		User.IsVoiceEnabled = voiceWasEnabled;
 		User.Save();
 
 		if(CGame.gameManager != null) CGame.gameManager.RefreshMusic();
