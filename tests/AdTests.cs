@@ -82,7 +82,7 @@ public class AdTests : GameTest
     [Fact]
     public void OnlyTheFirstIsOldInstallAsksThePlugin()
     {
-        typeof(ZalderexPlugin).GetField("testobj", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(ZalderexPlugin).GetField("bridge", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         new AndroidJavaClass("com.zalderex.zalderexplugin.Bridge").SetStatic("IsOldInstall", 1);
         Assert.True(ZalderexPlugin.IsOldInstall());
         Assert.True(ZalderexPlugin.IsOldInstall());
