@@ -120,7 +120,7 @@ public class MainMenuGUI : GUIMenu
         GPGManager.authenticationFailedEvent += ResfreshGPGSButtonsout;
         GPGManager.userSignedOutEvent += LoggedOut;
 
-        bool isOldInstall = ZalderexPlugin.IsOldInstall();
+        ZalderexPlugin.IsOldInstall();
 
         Debug.Log("gpgs subscribed to events");
     }
