@@ -35,8 +35,8 @@ public class AdAdapterIronSource : IADAdapter
 		IronSourceEvents.onInterstitialAdClickedEvent += InterstitialAdClickedEvent;
 		IronSourceEvents.onInterstitialAdOpenedEvent += InterstitialAdOpenedEvent;
 		IronSourceEvents.onInterstitialAdClosedEvent += InterstitialAdClosedEvent;
-		IronSourceEvents.onRewardedVideoAdEndedEvent += RewardedVideoInitSuccessEvent;
-		IronSourceEvents.onRewardedVideoAdShowFailedEvent += RewardedVideoInitFailEvent;
+		IronSourceEvents.onRewardedVideoAdEndedEvent += RewardedVideoAdEndedEvent;
+		IronSourceEvents.onRewardedVideoAdShowFailedEvent += RewardedVideoAdShowFailedEvent;
 		IronSourceEvents.onRewardedVideoAdOpenedEvent += RewardedVideoAdOpenedEvent;
 		IronSourceEvents.onRewardedVideoAdRewardedEvent += RewardedVideoAdRewardedEvent;
 		IronSourceEvents.onRewardedVideoAdClosedEvent += RewardedVideoAdClosedEvent;
@@ -69,8 +69,8 @@ public class AdAdapterIronSource : IADAdapter
 		IronSourceEvents.onInterstitialAdClickedEvent -= InterstitialAdClickedEvent;
 		IronSourceEvents.onInterstitialAdOpenedEvent -= InterstitialAdOpenedEvent;
 		IronSourceEvents.onInterstitialAdClosedEvent -= InterstitialAdClosedEvent;
-		IronSourceEvents.onRewardedVideoAdEndedEvent -= RewardedVideoInitSuccessEvent;
-		IronSourceEvents.onRewardedVideoAdShowFailedEvent -= RewardedVideoInitFailEvent;
+		IronSourceEvents.onRewardedVideoAdEndedEvent -= RewardedVideoAdEndedEvent;
+		IronSourceEvents.onRewardedVideoAdShowFailedEvent -= RewardedVideoAdShowFailedEvent;
 		IronSourceEvents.onRewardedVideoAdOpenedEvent -= RewardedVideoAdOpenedEvent;
 		IronSourceEvents.onRewardedVideoAdRewardedEvent -= RewardedVideoAdRewardedEvent;
 		IronSourceEvents.onRewardedVideoAdClosedEvent -= RewardedVideoAdClosedEvent;
@@ -236,13 +236,13 @@ public class AdAdapterIronSource : IADAdapter
 
 
 
-	void RewardedVideoInitSuccessEvent()
+	void RewardedVideoAdEndedEvent()
 	{
 		Logger.Log("IronSourceEvent: Init rewarded video success ");
 		RewardInit = true;
 	}
 
-	void RewardedVideoInitFailEvent(IronSourceError error)
+	void RewardedVideoAdShowFailedEvent(IronSourceError error)
 	{
 		Logger.Log("IronSourceEvent: Init rewarded video error " + error);
 		RewardInit = false;
