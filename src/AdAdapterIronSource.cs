@@ -291,18 +291,13 @@ public class AdAdapterIronSource : IADAdapter
 	}
 
 	/// <summary>
-	/// This repeats the close handler's restore and then grants the reward through
+	/// This runs the close handler's restore and then grants the reward through
 	/// OnVideoAdFinished. Running both handlers for one video only sets the same values twice.
 	/// </summary>
 	void RewardedVideoAdRewardedEvent(IronSourcePlacement placement)
 	{
 		Logger.Log("IronSourceEvent: Rewarded video ad");
-		PluginManager.videoShow = false;
-		User.IsSoundEnabled = soundWasEnabled;
-		User.IsVoiceEnabled = voiceWasEnabled;
-		User.Save();
-
-		if(CGame.gameManager != null) CGame.gameManager.RefreshMusic();
+		RewardedVideoAdClosedEvent();
 
 		OnVideoAdFinished();
 	}
